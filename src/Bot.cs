@@ -82,6 +82,14 @@ public class Bot : Unit {
     }
 
     /// <summary>
+    /// The rain is over: the shelters let their bots out.
+    /// </summary>
+    public void RainStopped() {
+        foreach (var shelter in FindObjectsOfType<Shelter>())
+            shelter.BotsExit();
+    }
+
+    /// <summary>
     /// Tell the bot to move to specified position.
     /// </summary>
     /// <param name="position">Position to move to.</param>

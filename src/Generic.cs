@@ -8,13 +8,13 @@ public class Generic : Bot {
     protected override void Awake() {
         base.Awake();
         currentType = BotType.GENERIC;
+        // Set in Awake so energyUsage is already in place when Bot.Start calls TurnOn.
+        energyUsage = 1;
     }
 
     protected override void Start() {
         base.Start();
 
-        // These values are set after base.Start has already run.
-        energyUsage = 1;
         price = 1;
     }
 

@@ -8,12 +8,12 @@ public class Miner : Bot {
     protected override void Awake(){
         base.Awake();
         currentType = BotType.MINER;
+        energyUsage = 3;
     }
 
     protected override void Start(){
         base.Start();
         oilUsage = 2.5f;
-        energyUsage = 3;
 
         price = 2;
         // Mine is first called after 5 seconds and then every 5 seconds. Each call starts another

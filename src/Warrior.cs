@@ -22,6 +22,7 @@ public class Warrior : Bot
     {
         base.Awake();
         currentType = BotType.WARRIOR;
+        energyUsage = 4;
     }
 
     protected override void Start()
@@ -32,7 +33,6 @@ public class Warrior : Bot
         front = transform.FindChild("Front");
         side = transform.FindChild("Side");
         oilUsage = 5;
-        energyUsage = 4;
 
         price = 4;
     }

@@ -6,6 +6,11 @@ using UnityEngine;
 /// </summary>
 public class WarriorClickMenu : ClickMenu
 {
+    /// <summary>
+    /// The toggle alternates per menu whatever bots are selected; the first press turns them on.
+    /// </summary>
+    private bool isOn = true;
+
     private void Awake()
     {
         buttons.Add(Resources.Load<ClickButton>("Prefabs/Buttons/icon_Follow"));
@@ -24,6 +29,19 @@ public class WarriorClickMenu : ClickMenu
 
     private void TurnOnOff(object sender, EventArgs e)
     {
+        foreach (var bot in SelectingBots.selectedBots)
+        {
+            bot.isOn = isOn;
+            if (isOn)
+            {
+                bot.TurnOn();
+            }
+            else
+            {
+                bot.TurnOff();
+            }
+        }
+        isOn = !isOn;
     }
 
     private void StopFollow(object sender, EventArgs e)

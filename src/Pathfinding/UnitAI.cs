@@ -94,6 +94,11 @@ namespace Pathfinding {
 		}
 
 		public void GoTo (Vector3 position) {
+		    // Re-enables path updates if StopFollow disabled them.
+		    if (_hasStopped) {
+		        OnEnable();
+		        _hasStopped = false;
+		    }
 		    // The old marker is destroyed here only while a move is in progress; after arrival
 		    // OnTargetReached has already removed it.
 		    if (_lastLocation != null && isMoving)
@@ -145,7 +150,7 @@ namespace Pathfinding {
 
         public void StopFollow()
         {
-            // OnDisable halts path updates; _hasStopped makes the next Follow call OnEnable.
+            // OnDisable halts path updates; _hasStopped makes the next Follow or GoTo call OnEnable.
             OnDisable();
             _hasStopped = true;
             isMoving = false;

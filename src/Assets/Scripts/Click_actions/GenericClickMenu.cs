@@ -33,15 +33,15 @@ namespace Assets.Scripts.Click_actions
 
         private void TrackerClick(object sender, EventArgs e)
         {
-            // Scrap is only checked here, never deducted, and each selected bot is checked against
-            // the current total. Selected bots must be Generic, since the as-cast yields null
-            // otherwise.
+            // Each selected bot is checked against the current total and takes its price from it.
+            // Selected bots must be Generic, since the as-cast yields null otherwise.
             foreach (var selectedBot in SelectingBots.selectedBots)
             {
                 // A tracker needs 2 scrap, a miner 3 and a warrior 4.
                 if (GameResources.Instance.scrap >= 2)
                 {
                     (selectedBot as Generic).Evolve(BotType.TRACKER);
+                    GameResources.Instance.scrap -= 2;
                 }
                 else
                 {
@@ -58,6 +58,7 @@ namespace Assets.Scripts.Click_actions
                 if (GameResources.Instance.scrap >= 4)
                 {
                     (selectedBot as Generic).Evolve(BotType.WARRIOR);
+                    GameResources.Instance.scrap -= 4;
                 }
                 else
                 {
@@ -73,6 +74,7 @@ namespace Assets.Scripts.Click_actions
                 if (GameResources.Instance.scrap >= 3)
                 {
                     (selectedBot as Generic).Evolve(BotType.MINER);
+                    GameResources.Instance.scrap -= 3;
                 }
                 else
                 {

@@ -1,0 +1,8 @@
+public enum BotType
+{
+    GENERIC,
+    MINER,
+    TRACKER,
+    WARRIOR,
+    MASTER
+}

@@ -1,0 +1,6 @@
+public enum BuildingType
+{
+    SHELTER,
+    TESLA,
+    OIL_RIG
+}
