@@ -77,8 +77,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeInHierarchy
         {
             get { return activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
@@ -247,7 +245,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
         public Transform root { get { return _parent is null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index) { return children[index]; }
         public Transform FindChild(string childName) { return children.FirstOrDefault(c => c.name == childName); }
