@@ -47,27 +47,17 @@ public class MinerTrackerTests
     {
         Play.Scene();
         var miner = Play.Spawn<Miner>("Prefabs/BotsComplete/Miner", 0, -5);
-        Play.Click(miner);
-        Play.Button(Menus.MinerMenu, 0);
+        Play.Press(Menus.MinerMenu, miner, 0);
         Assert.Equal(Master.Instance, miner.FollowingTarget);
         Assert.True(miner.GetComponent<Pathfinding.UnitAI>().isMoving);
 
-        Play.Click(miner);
-        Play.Button(Menus.MinerMenu, 1);
+        Play.Press(Menus.MinerMenu, miner, 1);
         Assert.Null(miner.FollowingTarget);
         var stopped = miner.transform.position;
         Play.Wait(40);
         Assert.Equal(stopped, miner.transform.position);
 
-        float energy = GameResources.Instance.energy;
-        Play.Click(miner);
-        Play.Button(Menus.MinerMenu, 2);
-        Assert.True(miner.isOn);
-        Assert.Equal(energy - 3, GameResources.Instance.energy);
-        Play.Click(miner);
-        Play.Button(Menus.MinerMenu, 2);
-        Assert.False(miner.isOn);
-        Assert.Equal(energy, GameResources.Instance.energy);
+        Play.SwitchesOnAndOff(Menus.MinerMenu, miner, 3);
     }
 
     [Fact]
@@ -88,18 +78,11 @@ public class MinerTrackerTests
     {
         Play.Scene();
         var tracker = Play.Spawn<Tracker>("Prefabs/BotsComplete/Tracker", 0, -5);
-        Play.Click(tracker);
-        Play.Button(Menus.TrackerMenu, 0);
+        Play.Press(Menus.TrackerMenu, tracker, 0);
         Assert.Equal(Master.Instance, tracker.FollowingTarget);
-        Play.Click(tracker);
-        Play.Button(Menus.TrackerMenu, 1);
+        Play.Press(Menus.TrackerMenu, tracker, 1);
         Assert.Null(tracker.FollowingTarget);
 
-        Play.Click(tracker);
-        Play.Button(Menus.TrackerMenu, 2);
-        Assert.True(tracker.isOn);
-        Play.Click(tracker);
-        Play.Button(Menus.TrackerMenu, 2);
-        Assert.False(tracker.isOn);
+        Play.SwitchesOnAndOff(Menus.TrackerMenu, tracker, 2);
     }
 }

@@ -43,6 +43,25 @@ static class Play
 
     public static void Button(ClickMenu menu, int index) { Click(menu.guiButtons[index]); }
 
+    /// <summary>Presses a button of the menu shown for the bot.</summary>
+    public static void Press(ClickMenu menu, Bot bot, int index)
+    {
+        Click(bot);
+        Button(menu, index);
+    }
+
+    /// <summary>The menu's on/off button: its first press turns the bot on, the next off.</summary>
+    public static void SwitchesOnAndOff(ClickMenu menu, Bot bot, float energyUsage)
+    {
+        float energy = GameResources.Instance.energy;
+        Press(menu, bot, 2);
+        Xunit.Assert.True(bot.isOn);
+        Xunit.Assert.Equal(energy - energyUsage, GameResources.Instance.energy);
+        Press(menu, bot, 2);
+        Xunit.Assert.False(bot.isOn);
+        Xunit.Assert.Equal(energy, GameResources.Instance.energy);
+    }
+
     public static bool Shown(ClickMenu menu) { return menu.guiButtons.All(b => b.gameObject.activeSelf); }
 
     public static Generic Generic(Player player) { return Object.FindObjectsOfType<Generic>().First(g => g.player == player); }

@@ -55,21 +55,11 @@ public class WarriorTests
     {
         Play.Scene();
         var warrior = Play.Spawn<Warrior>("Prefabs/BotsComplete/Tank", -5, -5);
-        Play.Click(warrior);
-        Play.Button(Menus.WarriorMenu, 0);
+        Play.Press(Menus.WarriorMenu, warrior, 0);
         Assert.Equal(Master.Instance, warrior.FollowingTarget);
-        Play.Click(warrior);
-        Play.Button(Menus.WarriorMenu, 1);
+        Play.Press(Menus.WarriorMenu, warrior, 1);
         Assert.Null(warrior.FollowingTarget);
 
-        float energy = GameResources.Instance.energy;
-        Play.Click(warrior);
-        Play.Button(Menus.WarriorMenu, 2);
-        Assert.True(warrior.isOn);
-        Assert.Equal(energy - 4, GameResources.Instance.energy);
-        Play.Click(warrior);
-        Play.Button(Menus.WarriorMenu, 2);
-        Assert.False(warrior.isOn);
-        Assert.Equal(energy, GameResources.Instance.energy);
+        Play.SwitchesOnAndOff(Menus.WarriorMenu, warrior, 4);
     }
 }
