@@ -64,9 +64,11 @@ public class Bot : Unit {
     /// Turn off the bot.
     /// </summary>
     public void TurnOff() {
+        // Energy is held while the bot is on. TurnOn subtracts energyUsage and this adds it back, so
+        // a bot that is already off gives nothing.
+        if (isOn)
+            GameResources.Instance.energy += energyUsage;
         isOn = false;
-        // Energy is held while the bot is on. TurnOn subtracts energyUsage and this adds it back.
-        GameResources.Instance.energy += energyUsage;
 
         var anims = GetComponentsInChildren<Animator>();
         for (int i = 0; i < anims.Length; ++i)
@@ -77,8 +79,9 @@ public class Bot : Unit {
     /// Turn on the bot.
     /// </summary>
     public void TurnOn() {
+        if (!isOn)
+            GameResources.Instance.energy -= energyUsage;
         isOn = true;
-        GameResources.Instance.energy -= energyUsage;
     }
 
     /// <summary>
@@ -112,7 +115,7 @@ public class Bot : Unit {
     }
 
     public void OnDestroy() {
-        // Returns the energy reserved by TurnOn, so a destroyed bot gives back its share.
+        // Returns the energy reserved by TurnOn, so a destroyed bot that is on gives back its share.
         TurnOff();
     }
 

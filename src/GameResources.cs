@@ -35,9 +35,9 @@ public class GameResources : MonoBehaviour
         {
             var bots = transform.root.GetComponentsInChildren<Bot>();
             int i = 0;
-            // The loop exits only once energy is no longer negative. The index advances past every
-            // bot, including the skipped "King" bots.
-            while (Instance.energy < 0)
+            // The loop exits once energy is no longer negative or every bot has been passed. The index
+            // advances past every bot, including the skipped "King" bots.
+            while (Instance.energy < 0 && i < bots.Length)
             {
                 if (!bots[i].name.Contains("King"))
                 {

@@ -52,7 +52,8 @@ public class Master : Bot {
     /// Death of Bot.
     /// </summary>
     void OnDestroy() {
-        // Losing the Master ends the game.
-        Application.LoadLevel("Game Over");
+        // Losing the Master ends the game; a scene that unloads with the Master alive does not.
+        if (health <= 0)
+            Application.LoadLevel("Game Over");
     }
 }

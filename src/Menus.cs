@@ -40,7 +40,8 @@ public class Menus : MonoBehaviour
     {
         foreach (var menu in menus)
         {
-            menu.Hide();
+            if (menu != null)
+                menu.Hide();
         }
     }
 }

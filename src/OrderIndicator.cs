@@ -14,5 +14,7 @@ public class OrderIndicator : MonoBehaviour
         iTween.MoveTo(gameObject,
             new Vector3(transform.position.x, 0, transform.position.z), 0.8f);
         iTween.ScaleTo(gameObject, new Vector3(0, 0, 0), 0.8f);
+        // The tweens are started once; a disabled behaviour gets no more Update calls.
+        enabled = false;
     }
 }

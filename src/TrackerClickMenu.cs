@@ -48,7 +48,6 @@ public class TrackerClickMenu : ClickMenu
     {
         foreach (var bot in SelectingBots.selectedBots)
         {
-            bot.isOn = isOn;
             if (isOn)
             {
                 bot.TurnOn();

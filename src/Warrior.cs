@@ -94,10 +94,10 @@ public class Warrior : Bot
         // if the target has moved off.
         if (bot != null && Vector3.Distance(transform.position, bot.transform.position) <= range && bot.health > 0)
         {
-            float ang = Vector3.Angle(transform.position, bot.transform.position);
+            float ang = Vector3.Angle(Vector3.right, bot.transform.position - transform.position);
             Debug.Log("Angle: " + ang);
-            // A negative x scale mirrors the side view.
-            if (ang > 0.1)
+            // The side view faces +x; a negative x scale mirrors it toward a target on the left.
+            if (ang < 90)
                 side.localScale = new Vector3(0.2f, 0.2f, 0.2f);
             else
                 side.localScale = new Vector3(-0.2f, 0.2f, 0.2f);

@@ -31,7 +31,6 @@ public class WarriorClickMenu : ClickMenu
     {
         foreach (var bot in SelectingBots.selectedBots)
         {
-            bot.isOn = isOn;
             if (isOn)
             {
                 bot.TurnOn();

@@ -45,7 +45,16 @@ public class EconomyTests
         GameResources.Instance.energy = -0.5f;
         Game.Frames(1);
         Assert.True(GameResources.Instance.energy >= 0);
-        Assert.Contains(Object.FindObjectsOfType<Bot>(), bot => !bot.isOn);
+        var off = Object.FindObjectsOfType<Generic>().First(bot => !bot.isOn);
+        float energy = GameResources.Instance.energy;
+        off.Damage(100);
+        Game.Frames(1);
+        Assert.Equal(energy, GameResources.Instance.energy);
+
+        // More energy short than all the World's bots hold: they all turn off and play goes on.
+        GameResources.Instance.energy = -100;
+        Assert.DoesNotContain("Exception", Play.Output(() => Game.Frames(1)));
+        Assert.All(GameResources.Instance.GetComponentsInChildren<Bot>(), bot => Assert.False(bot.isOn));
     }
 
     [Fact]
@@ -74,6 +83,11 @@ public class EconomyTests
         Master.Instance.Damage(100);
         Game.Frames(1);
         Assert.True(Game.Ended);
+
+        // Leaving the level with the Master alive is no Game Over.
+        Play.Scene();
+        Play.Scene("Ending");
+        Assert.False(Game.Ended);
     }
 
     [Fact]

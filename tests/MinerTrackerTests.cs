@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -77,9 +78,12 @@ public class MinerTrackerTests
     public void TrackerMenuFollowsStopsAndSwitchesOnAndOff()
     {
         Play.Scene();
-        var tracker = Play.Spawn<Tracker>("Prefabs/BotsComplete/Tracker", 0, -5);
+        var tracker = Play.Spawn<Tracker>("Prefabs/BotsComplete/Tracker", 0, -12);
+        Play.Press(Menus.TrackerMenu, tracker, 0);
         Play.Press(Menus.TrackerMenu, tracker, 0);
         Assert.Equal(Master.Instance, tracker.FollowingTarget);
+        // One follow loop however often it is pressed: a distance check every 0.5 s.
+        Assert.Equal(2, Regex.Matches(Play.Output(() => Play.Wait(1)), "Distance:").Count);
         Play.Press(Menus.TrackerMenu, tracker, 1);
         Assert.Null(tracker.FollowingTarget);
 

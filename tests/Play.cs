@@ -50,15 +50,21 @@ static class Play
         Button(menu, index);
     }
 
-    /// <summary>The menu's on/off button: its first press turns the bot on, the next off.</summary>
+    /// <summary>
+    /// The menu's on/off button: its first press turns the bot on, which it already is from its
+    /// birth, the next off, and each bot holds its energy only while it is on.
+    /// </summary>
     public static void SwitchesOnAndOff(ClickMenu menu, Bot bot, float energyUsage)
     {
         float energy = GameResources.Instance.energy;
         Press(menu, bot, 2);
         Xunit.Assert.True(bot.isOn);
-        Xunit.Assert.Equal(energy - energyUsage, GameResources.Instance.energy);
+        Xunit.Assert.Equal(energy, GameResources.Instance.energy);
         Press(menu, bot, 2);
         Xunit.Assert.False(bot.isOn);
+        Xunit.Assert.Equal(energy + energyUsage, GameResources.Instance.energy);
+        Press(menu, bot, 2);
+        Xunit.Assert.True(bot.isOn);
         Xunit.Assert.Equal(energy, GameResources.Instance.energy);
     }
 

@@ -24,6 +24,16 @@ public class SelectionTests
     }
 
     [Fact]
+    public void MenusStillShowWhenTheSceneLacksOneKind()
+    {
+        Game.Start("Tutorial");
+        Object.FindObjectOfType<WarriorClickMenu>().gameObject.SetActive(false);
+        Game.Frames(2);
+        Play.Click(Master.Instance);
+        Assert.True(Play.Shown(Menus.MasterMenu));
+    }
+
+    [Fact]
     public void EnemyBotsCannotBeSelected()
     {
         Play.Scene();

@@ -10,9 +10,13 @@ public class WarriorTests
         var enemy = Play.Generic(Player.PLAYER2);
         var own = Play.Generic(Player.PLAYER1);
         var warrior = Play.Spawn<Warrior>("Prefabs/BotsComplete/Tank", 10, 10);
+        var fromRight = Play.Spawn<Warrior>("Prefabs/BotsComplete/Tank", 30, 10);
         Play.Wait(5);
         Assert.True(Play.Distance(warrior, enemy) <= warrior.range);
         Assert.True(enemy.health < 100);
+        // Each side view faces the enemy: unmirrored toward +x, mirrored toward -x.
+        Assert.True(warrior.transform.FindChild("Side").localScale.x > 0);
+        Assert.True(fromRight.transform.FindChild("Side").localScale.x < 0);
 
         var enemyPosition = enemy.transform.position;
         Play.Wait(10);

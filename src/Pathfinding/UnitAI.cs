@@ -84,7 +84,7 @@ namespace Pathfinding {
 				} else {
 					Debug.LogWarning ("No NavmeshController or CharacterController attached to GameObject");
 				}
-				trueVelocity = controller.velocity;
+				trueVelocity = controller != null ? controller.velocity : Vector3.zero;
 			} else {
 			    trueVelocity = Vector3.zero;
 			}
@@ -99,9 +99,8 @@ namespace Pathfinding {
 		        OnEnable();
 		        _hasStopped = false;
 		    }
-		    // The old marker is destroyed here only while a move is in progress; after arrival
-		    // OnTargetReached has already removed it.
-		    if (_lastLocation != null && isMoving)
+		    // The old marker is destroyed here if OnTargetReached has not already removed it.
+		    if (_lastLocation != null)
             {
                 Destroy(_lastLocation);
             }
@@ -122,8 +121,9 @@ namespace Pathfinding {
             }
             this.followTarget = followTarget;
             this.distance = distance;
-            // Started by name so that StopFollow can stop it by name. A second Follow call without
-            // StopFollow runs another loop alongside.
+            // Started by name so that StopFollow can stop it by name; a second Follow call replaces
+            // the loop.
+            StopCoroutine("FollowRepeat");
             StartCoroutine("FollowRepeat");
         }
 

@@ -95,16 +95,17 @@ namespace UnityEngine
             if (Application.loadedLevel != null) Load(Application.loadedLevel);
         }
 
-        /// <summary>Destroys the scene's objects and asks the host for the named scene.</summary>
+        /// <summary>Destroys the scene's objects and asks the host for the named scene; a level that
+        /// OnDestroy asks for meanwhile loads at the end of the next frame.</summary>
         public static void Load(string scene)
         {
             Console.WriteLine("Loading level " + scene);
+            Application.loadedLevel = null;
             foreach (var g in SceneObjects().Where(g => g.transform.parent is null)) DestroyNow(g);
             destroyQueue.Clear();
             coroutines.Clear();
             invokes.Clear();
             touching.Clear();
-            Application.loadedLevel = null;
             sceneBuilder(scene);
         }
 

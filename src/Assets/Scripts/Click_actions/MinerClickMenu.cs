@@ -37,9 +37,10 @@ namespace Assets.Scripts.Click_actions
             {
                 bot.Follow(Master.Instance);
                 var miner = (bot as Miner);
-                // Mines once at once, then every 5 s after a 30 s delay; StopClick cancels the
-                // repeat by the same method name.
+                // Mines once at once, then every 5 s after a 30 s delay. The repeat replaces any
+                // earlier one, and StopClick cancels it, by the same method name.
                 miner.Mine();
+                miner.CancelInvoke("Mine");
                 miner.InvokeRepeating("Mine", 30f, 5f);
             }
         }
@@ -59,8 +60,6 @@ namespace Assets.Scripts.Click_actions
         {
             foreach (var bot in SelectingBots.selectedBots)
             {
-                // The flag is set directly as well as through TurnOn or TurnOff.
-                bot.isOn = isOn;
                 if (isOn)
                 {
                     bot.TurnOn();
