@@ -48,26 +48,26 @@ public class ClickMenu : MonoBehaviour
         for (int i = 0; i < guiButtons.Count; i++)
         {
             GUITexture texture = guiButtons[i].GetComponent<GUITexture>();
-            Vector3 left = new Vector3();
+            Vector3 center = new Vector3();
             foreach (var selectedBot in SelectingBots.selectedBots)
             {
-                left += Camera.main.WorldToScreenPoint(selectedBot.transform.position);
+                center += Camera.main.WorldToScreenPoint(selectedBot.transform.position);
             }
-            left /= SelectingBots.selectedBots.Count;
-            guiLocation = new Vector3(left.x / Screen.width + 0.08f * i, left.y / Screen.height - 0.10f);
-            texture.transform.position = new Vector3(left.x / Screen.width + 0.08f*i, left.y / Screen.height-0.10f);
+            center /= SelectingBots.selectedBots.Count;
+            guiLocation = new Vector3(center.x / Screen.width + 0.08f * i, center.y / Screen.height - 0.10f);
+            texture.transform.position = new Vector3(center.x / Screen.width + 0.08f*i, center.y / Screen.height-0.10f);
         }
     }
 
     public void Show()
     {
 
-        Vector3 left = new Vector3();
+        Vector3 center = new Vector3();
         foreach (var selectedBot in SelectingBots.selectedBots)
         {
-            left += Camera.main.WorldToScreenPoint(selectedBot.transform.position);
+            center += Camera.main.WorldToScreenPoint(selectedBot.transform.position);
         }
-        left /= SelectingBots.selectedBots.Count;
+        center /= SelectingBots.selectedBots.Count;
         for (int i = 0; i < guiButtons.Count; i++)
         {
             var button = guiButtons[i];

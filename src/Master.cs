@@ -3,12 +3,12 @@ using UnityEngine;
 public class Master : Bot {
 
     /// <summary>
-    /// Instance of a Bot.
+    /// The Master in the scene.
     /// </summary>
     private static Master _instance;
 
     /// <summary>
-    /// Instance of Bot.
+    /// The Master in the scene.
     /// </summary>
     public static Master Instance {
         get {
@@ -49,7 +49,7 @@ public class Master : Bot {
     }
 
     /// <summary>
-    /// Death of Bot.
+    /// Death of the Master.
     /// </summary>
     void OnDestroy() {
         // Losing the Master ends the game; a scene that unloads with the Master alive does not.

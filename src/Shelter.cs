@@ -50,13 +50,13 @@ public class Shelter : Building
 
     private void CheckForBots()
     {
-        var bots = Physics.OverlapSphere(transform.position, 10);
-        foreach (var bot in bots)
+        var colliders = Physics.OverlapSphere(transform.position, 10);
+        foreach (var other in colliders)
         {
-            if (bot.gameObject.GetComponent<Bot>() != null)
+            if (other.gameObject.GetComponent<Bot>() != null)
             {
-                Bot botX = bot.gameObject.GetComponent<Bot>();
-                BotEnter(botX);
+                Bot bot = other.gameObject.GetComponent<Bot>();
+                BotEnter(bot);
             }
         }
     }

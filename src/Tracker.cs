@@ -22,8 +22,8 @@ public class Tracker : Bot {
         MiningSpot[] miningSpots = FindObjectsOfType<MiningSpot>();
         Scrap[] scraps = FindObjectsOfType<Scrap>();
 
-        foreach (Scrap spot in scraps) {
-            foreach(Transform child in spot.transform) {
+        foreach (Scrap scrap in scraps) {
+            foreach(Transform child in scrap.transform) {
                 // Only the first child whose name contains "marker" is shown for each scrap.
                 if (child.name.Contains("marker")) {
                     child.GetComponent<SpriteRenderer>().enabled = true;

@@ -125,9 +125,9 @@ public class Warrior : Bot
     /// The Front and Side children are exclusive: true shows the front view, false shows the side
     /// view.
     /// </summary>
-    private void SetFront(bool status)
+    private void SetFront(bool showFront)
     {
-        if (status)
+        if (showFront)
         {
             front.gameObject.SetActive(true);
             side.gameObject.SetActive(false);
