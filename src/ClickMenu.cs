@@ -27,7 +27,7 @@ public class ClickMenu : MonoBehaviour
     {
         foreach (var button in buttons)
         {
-            var newButton = (Instantiate(button) as ClickButton);
+            var newButton = Instantiate(button) as ClickButton;
             newButton.transform.parent = gameObject.transform;
             newButton.gameObject.SetActive(false);
             newButton.menu = this;

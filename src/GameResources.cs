@@ -63,9 +63,9 @@ public class GameResources : MonoBehaviour
         GUI.DrawTexture(new Rect(Screen.width - 150, 4*Screen.height/9, 64, 64), oilIcon, ScaleMode.ScaleToFit);
         GUI.DrawTexture(new Rect(Screen.width - 150, 5*Screen.height/9, 64, 64), metalIcon, ScaleMode.ScaleToFit);
 
-        GUI.Label(new Rect(Screen.width - 80, 3*Screen.height/9, 80, 64), string.Empty + energy);
+        GUI.Label(new Rect(Screen.width - 80, 3*Screen.height/9, 80, 64), energy.ToString());
         // Organics is shown truncated to a whole number.
-        GUI.Label(new Rect(Screen.width - 80, 4 * Screen.height / 9, 80, 64), string.Empty + (int)organics);
-        GUI.Label(new Rect(Screen.width - 80, 5 * Screen.height / 9, 80, 64), string.Empty + scrap);
+        GUI.Label(new Rect(Screen.width - 80, 4 * Screen.height / 9, 80, 64), ((int)organics).ToString());
+        GUI.Label(new Rect(Screen.width - 80, 5 * Screen.height / 9, 80, 64), scrap.ToString());
     }
 }

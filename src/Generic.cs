@@ -31,23 +31,21 @@ public class Generic : Bot {
         Array values = Enum.GetValues(typeof(BotType));
         BotType bType = (BotType) values.GetValue(UnityEngine.Random.Range(0, values.Length));
 
-        Bot b = null;
-
-        // Only MINER, TRACKER and WARRIOR spawn a replacement. Any other value leaves b null and
-        // just destroys this bot.
+        // Only MINER, TRACKER and WARRIOR spawn a replacement. Any other value just destroys this
+        // bot.
         switch (newType) {
             case BotType.MINER:
                 // Miner spawns 3 units above the generic, the other types 1 unit above.
-                b = Instantiate(Resources.Load("Prefabs/BotsComplete/Miner"), transform.position + new Vector3 (0, 3), Quaternion.identity) as Miner;
+                Instantiate(Resources.Load("Prefabs/BotsComplete/Miner"), transform.position + new Vector3 (0, 3), Quaternion.identity);
                 break;
 
             case BotType.TRACKER:
-                b = Instantiate(Resources.Load("Prefabs/BotsComplete/Tracker"), transform.position + new Vector3 (0, 1), Quaternion.identity) as Tracker;
+                Instantiate(Resources.Load("Prefabs/BotsComplete/Tracker"), transform.position + new Vector3 (0, 1), Quaternion.identity);
                 break;
 
             case BotType.WARRIOR:
                 // WARRIOR uses the Tank prefab.
-                b = Instantiate(Resources.Load("Prefabs/BotsComplete/Tank"), transform.position + new Vector3 (0, 1), Quaternion.identity) as Warrior;
+                Instantiate(Resources.Load("Prefabs/BotsComplete/Tank"), transform.position + new Vector3 (0, 1), Quaternion.identity);
                 break;
         }
 

@@ -27,9 +27,9 @@ public class MasterClickMenu : ClickMenu
     {
         if (GameResources.Instance.scrap >= 1)
         {
-            var bot = Instantiate(Resources.Load("Prefabs/BotsComplete/Child"),
+            Instantiate(Resources.Load("Prefabs/BotsComplete/Child"),
                 Master.Instance.transform.position + new Vector3(Random.Range(-2f, 2f), Random.Range(1f, 2f), Random.Range(-1f, -2f)),
-                Quaternion.identity) as Generic;
+                Quaternion.identity);
             // Scrap is deducted only after the spawn.
             GameResources.Instance.scrap -= 1;
         }

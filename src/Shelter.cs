@@ -55,8 +55,7 @@ public class Shelter : Building
         {
             if (other.gameObject.GetComponent<Bot>() != null)
             {
-                Bot bot = other.gameObject.GetComponent<Bot>();
-                BotEnter(bot);
+                BotEnter(other.gameObject.GetComponent<Bot>());
             }
         }
     }

@@ -104,10 +104,9 @@ namespace Pathfinding {
             {
                 Destroy(_lastLocation);
             }
-		    var lastLocation = new GameObject();
-		    lastLocation.transform.position = position;
-		    target = lastLocation.transform;
-            _lastLocation = lastLocation;
+		    _lastLocation = new GameObject();
+		    _lastLocation.transform.position = position;
+		    target = _lastLocation.transform;
 		    isMoving = true;
 		}
 

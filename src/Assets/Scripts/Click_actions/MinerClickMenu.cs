@@ -36,7 +36,7 @@ namespace Assets.Scripts.Click_actions
             foreach (var bot in SelectingBots.selectedBots)
             {
                 bot.Follow(Master.Instance);
-                var miner = (bot as Miner);
+                var miner = bot as Miner;
                 // Mines once at once, then every 5 s after a 30 s delay. The repeat replaces any
                 // earlier one, and StopClick cancels it, by the same method name.
                 miner.Mine();
@@ -50,7 +50,7 @@ namespace Assets.Scripts.Click_actions
             foreach (var bot in SelectingBots.selectedBots)
             {
                 bot.StopFollow();
-                var miner = (bot as Miner);
+                var miner = bot as Miner;
                 miner.StopMine();
                 miner.CancelInvoke("Mine");
             }
